@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DoorScript : MonoBehaviour 
+{
+	private void activate()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class InvisOnStart : MonoBehaviour 
+{
+	void Start() 
+	{
+		renderer.enabled = false;
+	}
+	
+	void Update() 
+	{
+	
+	}
+}

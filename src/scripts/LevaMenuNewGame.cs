@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class LevaMenuNewGame : MonoBehaviour {
+	public GameObject cinema;
+	public GameObject gj;
+	private int count;
+	public AudioClip ac;
+	public GameObject next, next2;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnTriggerStay(){
+		if(Input.GetKeyDown(KeyCode.E)){
+		Animator a = gameObject.GetComponent<Animator>();
+		a.Play("Action");
+		AudioSource.PlayClipAtPoint(ac, Camera.main.transform.position);
+		if(count == 0){
+			count++;
+			cinema.SetActive(true);
+			MovieTexture gj_m = (MovieTexture) cinema.renderer.material.mainTexture;
+			gj_m.loop = true;
+			gj_m.Play();
+		}
+		else{
+			next.SetActive(true);
+			next2.SetActive(true);
+			Instantiate(gj);
+		}
+		}
+	}
+}
