@@ -16,8 +16,7 @@ public class LevaExit : MonoBehaviour {
 
 	void OnTriggerStay(){
 		if(Input.GetKeyDown(KeyCode.E)){
-		Animator gj_a = gameObject.GetComponent<Animator>();
-		gj_a.Play("Action");
+		gameObject.GetComponent<Animator>().Play("Action");
 		AudioSource.PlayClipAtPoint(lev, Camera.main.transform.position);
 		cinema.SetActive(false);
 		AudioSource.PlayClipAtPoint(ac, Camera.main.transform.position);

@@ -19,8 +19,7 @@ public class LevaLuce : MonoBehaviour {
 			next.SetActive(true);
 			next_light.SetActive(true);
 			AudioSource.PlayClipAtPoint(ac, Camera.main.transform.position);
-			Animator a = gameObject.GetComponent<Animator>();
-			a.Play("Action");
+			gameObject.GetComponent<Animator>().Play("Action");
 		}
 	}
 }

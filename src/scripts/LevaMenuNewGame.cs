@@ -19,8 +19,7 @@ public class LevaMenuNewGame : MonoBehaviour {
 
 	void OnTriggerStay(){
 		if(Input.GetKeyDown(KeyCode.E)){
-		Animator a = gameObject.GetComponent<Animator>();
-		a.Play("Action");
+		gameObject.GetComponent<Animator>().Play("Action");
 		AudioSource.PlayClipAtPoint(ac, Camera.main.transform.position);
 		if(count == 0){
 			count++;

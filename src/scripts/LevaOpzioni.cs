@@ -23,8 +23,7 @@ public class LevaOpzioni : MonoBehaviour {
 
 	void OnTriggerStay(){
 		if(Input.GetKeyDown(KeyCode.E)){
-			Animator a = gameObject.GetComponent<Animator>();
-			a.Play("Action");
+			gameObject.GetComponent<Animator>().Play("Action");
 			AudioSource.PlayClipAtPoint(ac, Camera.main.transform.position);
 			screen.SetActive(true);
 			StartCoroutine(anif());

@@ -22,8 +22,7 @@ public class MenuButton : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(){
-		Animator a = gameObject.GetComponent<Animator>();
-		a.Play("Push");
+		gameObject.GetComponent<Animator>().Play("Push");
 		AudioSource.PlayClipAtPoint(ac, Camera.main.transform.position);
 		StartCoroutine(corot());
 	}
