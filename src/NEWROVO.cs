@@ -18,9 +18,9 @@ public class NEWROVO : MonoBehaviour {
 		GetComponent<Animator>().Play("Idle");
 	}
 
-	IEnumerator playAfter(float time, AudioClip aus){
+	IEnumerator playAfter(float time, AudioClip clip){
 		yield return new WaitForSeconds(time);
-			AudioSource.PlayClipAtPoint(aus, new Vector3(25, 4, 4));
+			AudioSource.PlayClipAtPoint(clip, new Vector3(25, 4, 4));
 	}
 	
 	// Update is called once per frame

@@ -6,7 +6,7 @@ public class Cucciobastardo : MonoBehaviour {
 	public bool b_is_special;
 	private int numbah;
 	private TextMesh txt;
-	private Vector3 vc3;
+	private Vector3 step;
 	private string[] phrases = {"...",
 						"Do you believe in the Developer?",
 						"He's watching.",
@@ -24,7 +24,7 @@ public class Cucciobastardo : MonoBehaviour {
 		txt = gameObject.GetComponentInChildren<TextMesh>();
 		txt.text = numbah.ToString();
 
-		vc3 = new Vector3(Random.Range(-3, 4), 0, Random.Range(-3, 4));
+		step = new Vector3(Random.Range(-3, 4), 0, Random.Range(-3, 4));
 
 		if(!b_is_special)
 			Destroy(gameObject, Random.Range(30, 41));
@@ -54,7 +54,7 @@ public class Cucciobastardo : MonoBehaviour {
 
 			if(a.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
 			{
-				transform.position = Vector3.Lerp(transform.position, transform.position + vc3, Time.deltaTime);
+				transform.position = Vector3.Lerp(transform.position, transform.position + step, Time.deltaTime);
 			}
 		}
 

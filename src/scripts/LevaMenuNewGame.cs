@@ -24,9 +24,9 @@ public class LevaMenuNewGame : MonoBehaviour {
 		if(count == 0){
 			count++;
 			cinema.SetActive(true);
-			MovieTexture gj_m = (MovieTexture) cinema.renderer.material.mainTexture;
-			gj_m.loop = true;
-			gj_m.Play();
+			MovieTexture movie = (MovieTexture) cinema.renderer.material.mainTexture;
+			movie.loop = true;
+			movie.Play();
 		}
 		else{
 			next.SetActive(true);
